@@ -1,0 +1,34 @@
+using System;
+using System.Web.UI;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.Cashiering
+{
+	public class CleanUpPendingTrans: Welririx.UI.Web.Controls.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			base.HeaderTitle = "Clean Up Pending Transaction";
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
