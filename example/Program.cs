@@ -114,7 +114,7 @@ namespace Welririx.Cashiering.Example
 				if (control is TableLayoutGroup)
 					text = ((TableLayoutGroup) control).Title;
 				else if (control is EditBox && ((EditBox) control).LabelText != null)
-					text = ((EditBox) control).LabelText + ": " + ((EditBox) control).Text;
+					text = ((EditBox) control).LabelText + ": " + ((EditBox) control).Text + (((EditBox) control).BackColor.IsEmpty ? "" : " (" + ((EditBox) control).BackColor.Name + ")");
 				else if (control is Label && ((Label) control).InfoViewer != null)
 					text = "[" + ((Label) control).Text + "] " + control.ID;
 				else if (control is Button)

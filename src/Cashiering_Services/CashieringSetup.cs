@@ -1,3 +1,5 @@
+using System;
+using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
 
@@ -15,5 +17,24 @@ namespace Welririx.Cashiering
 		int CashieringSetupKey { get; set; }
 		CashDrawerStyle CashDrawerStyle { get; }
 		Result LoadByKey();
+	}
+
+	/// <summary>The one setup row.</summary>
+	public class CashieringSetup : Component, ICashieringSetup
+	{
+		public int CashieringSetupKey { get; set; } = 1000;
+		public CashDrawerStyle CashDrawerStyle { get; private set; }
+
+		public Result LoadByKey()
+		{
+			Result result = Result.NoDataFound;
+			DataRow row = User.GetProvider().Tables["CashieringSetup"].Rows.Find(CashieringSetupKey);
+			if (row != null)
+			{
+				CashDrawerStyle = (CashDrawerStyle) Enum.Parse(typeof(CashDrawerStyle), (string) row["CashDrawerStyle"]);
+				result = Result.Success;
+			}
+			return result;
+		}
 	}
 }

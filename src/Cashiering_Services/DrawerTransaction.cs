@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
@@ -24,5 +25,95 @@ namespace Welririx.Cashiering
 	{
 		Result Clear();
 		Result Add(IDrawerTransaction drawerTransaction);
+	}
+
+	public class DrawerTransaction : Component, IDrawerTransaction
+	{
+		private int m_iCashRegisterKey;
+		private ICashRegister m_CashRegister;
+
+		public int TransactionNumber { get; set; }
+		public int CashDrawerKey { get; private set; }
+		public DateTime TransactionDateTime { get; private set; }
+		public DateTime AddedDateTime { get; private set; }
+		public string PaymentType { get; private set; }
+		public decimal Amount { get; private set; }
+		public bool ProcessCollectionsRecursively { get; set; }
+
+		/// <summary>The transaction's register, loaded on first use.</summary>
+		public ICashRegister CashRegister
+		{
+			get { return m_CashRegister ?? (m_CashRegister = Cashiering.CashRegister.ForKey(User, m_iCashRegisterKey)); }
+		}
+
+		public Result LoadByKey()
+		{
+			Result result = Result.NoDataFound;
+			DataRow row = User.GetProvider().Tables["DrawerTransaction"].Rows.Find(TransactionNumber);
+			if (row != null)
+			{
+				CashDrawerKey = CashieringData.Get<int>(row, "CashDrawerKey");
+				m_iCashRegisterKey = CashieringData.Get<int>(row, "CashRegisterKey");
+				m_CashRegister = null;
+				TransactionDateTime = CashieringData.Get<DateTime>(row, "TransactionDateTime");
+				AddedDateTime = CashieringData.Get<DateTime>(row, "AddedDateTime");
+				PaymentType = CashieringData.Get<string>(row, "PaymentType");
+				Amount = CashieringData.Get<decimal>(row, "Amount");
+				result = Result.Success;
+			}
+			return result;
+		}
+
+		public Result Clear()
+		{
+			Result result = Result.Success;
+			TransactionNumber = CashDrawerKey = m_iCashRegisterKey = 0;
+			m_CashRegister = null;
+			TransactionDateTime = AddedDateTime = DateTime.MinValue;
+			PaymentType = null;
+			Amount = 0;
+			return result;
+		}
+
+		/// <summary>The drawer's amounts of that payment type in the period.</summary>
+		public Result AmountSumsForSpecifiedDate(DataProvider provider, int drawerKey, string paymentType, DateTime startDate, DateTime stopDate, out decimal sum)
+		{
+			Result result = Result.Success;
+			DataTable transactions = CashieringData.SelectForPeriod(provider, "DrawerTransaction.CashDrawerKey", drawerKey, "DrawerTransaction.TransactionDateTime", startDate, stopDate);
+			sum = CashieringData.Sum(transactions, "Amount", "PaymentType = '" + paymentType + "'");
+			return result;
+		}
+
+		/// <summary>The drawer's amounts of every payment type but cash in the period.</summary>
+		public Result OtherSumsForSpecifiedDate(DataProvider provider, int drawerKey, DateTime startDate, DateTime stopDate, out decimal sum)
+		{
+			Result result = Result.Success;
+			DataTable transactions = CashieringData.SelectForPeriod(provider, "DrawerTransaction.CashDrawerKey", drawerKey, "DrawerTransaction.TransactionDateTime", startDate, stopDate);
+			sum = CashieringData.Sum(transactions, "Amount", "PaymentType <> 'C'");
+			return result;
+		}
+
+		/// <summary>All the register's amounts in the period.</summary>
+		public Result RegisterSumsForSpecifiedDate(DataProvider provider, int registerKey, DateTime startDate, DateTime stopDate, out decimal sum)
+		{
+			Result result = Result.Success;
+			DataTable transactions = CashieringData.SelectForPeriod(provider, "DrawerTransaction.CashRegisterKey", registerKey, "DrawerTransaction.TransactionDateTime", startDate, stopDate);
+			sum = CashieringData.Sum(transactions, "Amount", "");
+			return result;
+		}
+
+		public Result CleanUpPendingTransaction()
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class DrawerTransactionCollection : ComponentCollection, IDrawerTransactionCollection
+	{
+		public Result Add(IDrawerTransaction drawerTransaction)
+		{
+			List.Add(drawerTransaction);
+			return Result.Success;
+		}
 	}
 }
