@@ -102,14 +102,10 @@ namespace Welririx.Cashiering
 		public Result UpdateCashDrawer()
 		{
 			Result result = Result.Success;
-			DataTable table = User.GetProvider().Tables["CashDrawer"];
 			if (CashDrawerKey == 0)
 				CashDrawerKey = User.GetProvider().NewKey("CashDrawer");
-			DataRow row = table.Rows.Find(CashDrawerKey) ?? table.NewRow();
-			row.ItemArray = new object[] { CashDrawerKey, CashRegister.CashRegisterKey, Cashier.EmployeeID, StartDateTime, StopDateTime,
-				CashInAmount, CashLimitAmt, ((char) DrawerStatus).ToString(), StatusDateTime, Type };
-			if (row.RowState == DataRowState.Detached)
-				table.Rows.Add(row);
+			CashieringData.Write(User.GetProvider(), "CashDrawer", CashDrawerKey, CashRegister.CashRegisterKey, Cashier.EmployeeID, StartDateTime,
+				StopDateTime, CashInAmount, CashLimitAmt, ((char) DrawerStatus).ToString(), StatusDateTime, Type);
 			return result;
 		}
 

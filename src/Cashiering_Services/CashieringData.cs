@@ -35,6 +35,16 @@ namespace Welririx.Cashiering
 			return row[column] is DBNull ? default(T) : (T) row[column];
 		}
 
+		/// <summary>Writes the row whose key is the first value, adding it when there is none.</summary>
+		internal static void Write(DataProvider provider, string tableName, params object[] values)
+		{
+			DataTable table = provider.Tables[tableName];
+			DataRow row = table.Rows.Find(values[0]) ?? table.NewRow();
+			row.ItemArray = values;
+			if (row.RowState == DataRowState.Detached)
+				table.Rows.Add(row);
+		}
+
 		internal static void Delete(DataProvider provider, string tableName, object key)
 		{
 			DataRow row = provider.Tables[tableName].Rows.Find(key);

@@ -182,7 +182,9 @@ namespace Welririx.UI.Web
 
 		protected Result OpenModalWindow(string url, int width, int height, string title)
 		{
-			return SetViewPage(url);
+			Result result = SetViewPage(url);
+			Page.HeaderTitle = Page.HeaderTitle ?? title;
+			return result;
 		}
 
 		/// <summary>Loads a user control under that id, in place of the one there.</summary>
