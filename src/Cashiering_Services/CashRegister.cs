@@ -21,6 +21,7 @@ namespace Welririx.Cashiering
 
 	public interface ICashRegisterCollection : IComponent, IEnumerable
 	{
+		Result Load(DBOperativeCollection operatives);
 	}
 
 	/// <summary>What a register last did.</summary>

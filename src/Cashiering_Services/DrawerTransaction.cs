@@ -16,6 +16,7 @@ namespace Welririx.Cashiering
 		Result LoadByKey();
 		Result Clear();
 		Result CleanUpPendingTransaction();
+		Result AddDrawerTransaction(ICashDrawer cashDrawer, string paymentType, decimal amount);
 		Result AmountSumsForSpecifiedDate(DataProvider provider, int drawerKey, string paymentType, DateTime startDate, DateTime stopDate, out decimal sum);
 		Result OtherSumsForSpecifiedDate(DataProvider provider, int drawerKey, DateTime startDate, DateTime stopDate, out decimal sum);
 		Result RegisterSumsForSpecifiedDate(DataProvider provider, int registerKey, DateTime startDate, DateTime stopDate, out decimal sum);
@@ -25,6 +26,7 @@ namespace Welririx.Cashiering
 	{
 		Result Clear();
 		Result Add(IDrawerTransaction drawerTransaction);
+		Result Load(DBOperativeCollection operatives);
 	}
 
 	public class DrawerTransaction : Component, IDrawerTransaction
@@ -102,6 +104,15 @@ namespace Welririx.Cashiering
 			return result;
 		}
 
+		/// <summary>Inserts a transaction on the drawer, made now.</summary>
+		public Result AddDrawerTransaction(ICashDrawer cashDrawer, string paymentType, decimal amount)
+		{
+			TransactionNumber = User.GetProvider().NewKey("DrawerTransaction");
+			CashieringData.Write(User.GetProvider(), "DrawerTransaction", TransactionNumber, cashDrawer.CashDrawerKey, cashDrawer.CashRegister.CashRegisterKey,
+				ServerApplication.GetDateNow(), ServerApplication.GetDateNow(), paymentType, amount);
+			return LoadByKey();
+		}
+
 		public Result CleanUpPendingTransaction()
 		{
 			throw new NotImplementedException();
@@ -114,6 +125,18 @@ namespace Welririx.Cashiering
 		{
 			List.Add(drawerTransaction);
 			return Result.Success;
+		}
+
+		public Result Load(DBOperativeCollection operatives)
+		{
+			Result result = Result.Success;
+			foreach (DataRow row in User.GetProvider().Select(operatives).Rows)
+			{
+				DrawerTransaction drawerTransaction = new DrawerTransaction { User = User, TransactionNumber = (int) row[0] };
+				result += drawerTransaction.LoadByKey();
+				List.Add(drawerTransaction);
+			}
+			return result;
 		}
 	}
 }

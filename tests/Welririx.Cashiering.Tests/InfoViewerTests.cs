@@ -6,9 +6,9 @@ namespace Welririx.Cashiering.Tests
 {
 	public class InfoViewerTests
 	{
-		private static Host Data(string style = "Hybrid")
+		public static Host Data(string style = "Hybrid")
 		{
-			return new Host(style, "A2", "/Deposit", "/Adjust", "/Count Out")
+			return new Host(style, "A2", "/Print Journal", "/Deposit", "/Adjust", "/Count Out")
 				.Row("RegisterGroupSetup", 1, "Default", "A1").Row("RegisterGroupSetup", 2, "Front", "A2").Row("RegisterGroupSetup", 3, "Back", "A3")
 				.Row("CashRegister", 1, "", 1).Row("CashRegister", 2, "R1", 2).Row("CashRegister", 3, "R3", 3)
 				.Row("Employee", "E1", "Ann")
@@ -71,7 +71,7 @@ namespace Welririx.Cashiering.Tests
 			Assert.Null(viewer.FindControl("imgOtherCashLimit_2"));
 			Assert.NotNull(viewer.FindControl("imgTotalCashLimit_2"));
 			Assert.Null(viewer.FindControl("imgTotalCashLimit_3"));
-			Assert.Equal(new[] { "lblDeposit_2", "lblAdjust_2", "lblCountOut_2", "lblCountIn_3", "lblCloseDrawer_3", "lblCountOut_5" },
+			Assert.Equal(new[] { "lblPrintJournal_2", "lblDeposit_2", "lblAdjust_2", "lblCountOut_2", "lblPrintJournal_3", "lblCountIn_3", "lblCloseDrawer_3", "lblPrintJournal_5", "lblCountOut_5" },
 				new[] { 2, 3, 5 }.SelectMany(key => viewer.FindControl("ebCashier_" + key).Parent.Controls.OfType<Welririx.UI.Web.Controls.Label>()).Select(label => label.ID));
 			Host host = Data();
 			host.User.Rights.Clear();
@@ -126,6 +126,7 @@ namespace Welririx.Cashiering.Tests
 			Assert.Equal("L", host.Data.Tables["CashDrawer"].Rows.Find(5)["DrawerStatus"]);
 			viewer.Answer("OK");
 			Assert.Equal("C", host.Data.Tables["CashDrawer"].Rows.Find(5)["DrawerStatus"]);
+			Assert.IsType<CashDrawerCountOutApplet>(viewer.Current);
 		}
 	}
 }

@@ -1,0 +1,5 @@
+<%@ Page Language="C#" %>
+<%@ Register TagPrefix="wx" Namespace="Welririx.UI.Web.Controls" Assembly="Welririx" %>
+<wx:EditBox id="ebCashIn" FormatType="CurrencyFormat" />
+<wx:Button id="btnOK" ClickRuleId="OnOK" />
+<wx:Button id="btnCancel" ClickRuleId="OnCancel" />
