@@ -113,9 +113,17 @@ namespace Welririx.Cashiering
 			return LoadByKey();
 		}
 
+		/// <summary>Deletes the transaction's pending payment distributions and the transaction.</summary>
 		public Result CleanUpPendingTransaction()
 		{
-			throw new NotImplementedException();
+			Result result = Result.Success;
+			DataProvider provider = User.GetProvider();
+			DBOperativeCollection operatives = CashieringData.Operatives("PaymentDistribution.TransactionNumber", TransactionNumber);
+			operatives.Add(new IDOperativeByCommonID("Cashiering", "PaymentDistribution.Status", ComparisonOperator.Equal, "P"));
+			foreach (DataRow row in provider.Select(operatives).Rows)
+				CashieringData.Delete(provider, "PaymentDistribution", row[0]);
+			CashieringData.Delete(provider, "DrawerTransaction", TransactionNumber);
+			return result;
 		}
 	}
 
