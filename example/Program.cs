@@ -141,9 +141,9 @@ namespace Welririx.Cashiering.Example
 
 		private static object Field(object item, string path)
 		{
-			foreach (string name in (path ?? "").Split('.').Where(name => name != ""))
+			foreach (string name in path.Split('.'))
 				item = item == null ? null : item.GetType().GetProperty(name).GetValue(item);
-			return path == null ? null : item;
+			return item;
 		}
 	}
 }

@@ -35,7 +35,6 @@ namespace Welririx.Cashiering
 		private ICashRegister m_CashRegister;
 
 		public int TransactionNumber { get; set; }
-		public int CashDrawerKey { get; private set; }
 		public DateTime TransactionDateTime { get; private set; }
 		public DateTime AddedDateTime { get; private set; }
 		public string PaymentType { get; private set; }
@@ -54,7 +53,6 @@ namespace Welririx.Cashiering
 			DataRow row = User.GetProvider().Tables["DrawerTransaction"].Rows.Find(TransactionNumber);
 			if (row != null)
 			{
-				CashDrawerKey = CashieringData.Get<int>(row, "CashDrawerKey");
 				m_iCashRegisterKey = CashieringData.Get<int>(row, "CashRegisterKey");
 				m_CashRegister = null;
 				TransactionDateTime = CashieringData.Get<DateTime>(row, "TransactionDateTime");
@@ -69,7 +67,7 @@ namespace Welririx.Cashiering
 		public Result Clear()
 		{
 			Result result = Result.Success;
-			TransactionNumber = CashDrawerKey = m_iCashRegisterKey = 0;
+			TransactionNumber = m_iCashRegisterKey = 0;
 			m_CashRegister = null;
 			TransactionDateTime = AddedDateTime = DateTime.MinValue;
 			PaymentType = null;
