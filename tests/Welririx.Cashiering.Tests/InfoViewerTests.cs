@@ -8,7 +8,7 @@ namespace Welririx.Cashiering.Tests
 	{
 		public static Host Data(string style = "Hybrid")
 		{
-			return new Host(style, "A2", "/Print Journal", "/Deposit", "/Adjust", "/Count Out")
+			return new Host(style, "A2", "/Print Journal", "/Deposit", "/Adjust", "/Count In", "/Count Out")
 				.Row("RegisterGroupSetup", 1, "Default", "A1").Row("RegisterGroupSetup", 2, "Front", "A2").Row("RegisterGroupSetup", 3, "Back", "A3")
 				.Row("CashRegister", 1, "", 1).Row("CashRegister", 2, "R1", 2).Row("CashRegister", 3, "R3", 3)
 				.Row("Employee", "E1", "Ann")
@@ -76,9 +76,11 @@ namespace Welririx.Cashiering.Tests
 			Host host = Data();
 			host.User.Rights.Clear();
 			host.User.Rights.Add("A2");
+			host.User.Rights.Add("/Count Out");
 			viewer = Viewer(host);
 			Assert.Null(viewer.FindControl("lblDeposit_2"));
 			Assert.Null(viewer.FindControl("lblCountIn_3"));
+			Assert.NotNull(viewer.FindControl("lblCountOut_2"));
 			Assert.NotNull(viewer.FindControl("lblCloseDrawer_3"));
 		}
 

@@ -729,7 +729,7 @@ namespace Welririx.Cashiering {
 								}
 								drawerTableLayout.PositionedControls.AddAtPosition(totalAmountEditBox,1,4);
 
-								if (CashDrawerStatus.Open == cashDrawer.DrawerStatus && CurrentUser.HaveAccRight(m_sAccessPath + "/Count Out")) {
+								if (CashDrawerStatus.Open == cashDrawer.DrawerStatus && CurrentUser.HaveAccRight(m_sAccessPath + "/Count In")) {
 									Label countInLabel = LinkLabels("lblCountIn_" + cashDrawer.CashDrawerKey, "OnCountIn", "Count In", 110);
 									drawerTableLayout.PositionedControls.AddAtPosition(countInLabel,4,rowCounter);
 									rowCounter++;
