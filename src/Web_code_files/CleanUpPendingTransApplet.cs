@@ -55,6 +55,7 @@ namespace Welririx.Cashiering
 			base.CleanUpStateSettings();           
 
 			ClearStateValue("CashRegisterKey");
+			ClearStateValue("RecentTransactionNumber");
 		}
 		protected override Welririx.Core.Result SetDefaultValues()
 		{
@@ -157,7 +158,7 @@ namespace Welririx.Cashiering
 
 			GridState gridState = (GridState)GetControlValue("gdPaymentDist");		
 			IDrawerTransaction drawerTrans = (IDrawerTransaction)NewComponent("Welririx.Cashiering.DrawerTransaction");
-			int intKey = Convert.CastToInt(gridState.SelectedKey);
+			int intKey = Convert.CastToInt(GetStateValue("RecentTransactionNumber"));
 			drawerTrans.TransactionNumber = intKey;
 			
 			drawerTrans.ProcessCollectionsRecursively = true;
@@ -206,6 +207,7 @@ namespace Welririx.Cashiering
 								if(ts.TotalMinutes < 20)
 								{
 									CompList.Add(NewComponent("Welririx.Cashiering.PaymentDistribution", Context.CurrentUser), m_PaymentDistribution);
+									SaveStateValue("RecentTransactionNumber", intKey);
 									res += OpenMessageBox("This transaction has occurred within the last 20 minutes. This transaction may be valid. Do you wish to continue?",
 										CmdShowMessageBox.MessageBoxType.YesNo,
 										new EventDelegate(MBRecentTransaction),

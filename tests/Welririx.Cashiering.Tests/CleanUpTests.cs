@@ -24,9 +24,9 @@ namespace Welririx.Cashiering.Tests
 			return ((IEnumerable) applet.CompList.GetByID("DrawerTransactions")).Cast<IDrawerTransaction>().Select(transaction => transaction.TransactionNumber).ToArray();
 		}
 
-		private static VisualApplet CleanUp(VisualApplet applet, int key)
+		private static VisualApplet CleanUp(VisualApplet applet, params int[] keys)
 		{
-			((GridState) applet.VContext.ControlValues["gdPaymentDist"]).Select(new[] { key });
+			((GridState) applet.VContext.ControlValues["gdPaymentDist"]).Select(keys);
 			applet.Click("btnCleanUp");
 			return applet;
 		}
@@ -72,6 +72,14 @@ namespace Welririx.Cashiering.Tests
 			CleanUp(applet, 4).Answer("Yes");
 			Assert.Equal(new[] { 2 }, Listed(applet));
 			Assert.Null(m_Host.Data.Tables["DrawerTransaction"].Rows.Find(4));
+		}
+
+		[Fact]
+		public void YesCleansTheRecentTransactionItAskedAboutWhenAnOldOneWasCheckedWithIt()
+		{
+			VisualApplet applet = m_Host.Open("CleanUpPendingTransApplet");
+			CleanUp(applet, 2, 4).Answer("Yes");
+			Assert.Equal(new[] { 1 }, Listed(applet));
 		}
 	}
 }
