@@ -156,7 +156,6 @@ namespace Welririx.Cashiering
 			Welririx.Core.Result res = Welririx.Core.Result.Success;
 			string mbResult = "";
 
-			GridState gridState = (GridState)GetControlValue("gdPaymentDist");		
 			IDrawerTransaction drawerTrans = (IDrawerTransaction)NewComponent("Welririx.Cashiering.DrawerTransaction");
 			int intKey = Convert.CastToInt(GetStateValue("RecentTransactionNumber"));
 			drawerTrans.TransactionNumber = intKey;
