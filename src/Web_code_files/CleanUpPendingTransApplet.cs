@@ -250,12 +250,11 @@ namespace Welririx.Cashiering
 
 				if(bCheckDateTime)
 				{
-					System.DateTime temp = DateTime.Parse("01/01/0001");
 					DateTime fromDate = (DateTime)GetControlValue("ebFromDate");
 					DateTime toDate = (DateTime)GetControlValue("ebToDate");
-					if(fromDate.Date != temp)
+					if(fromDate.Date != DateTime.MinValue)
 						dbCol.Add(new IDOperativeByCommonID("Cashiering", "PaymentDistribution.DrawerTransaction.TransactionDateTime", ComparisonOperator.GreaterEqual, fromDate));
-					if(toDate.Date != temp)
+					if(toDate.Date != DateTime.MinValue)
 						dbCol.Add(new IDOperativeByCommonID("Cashiering", "PaymentDistribution.DrawerTransaction.TransactionDateTime", ComparisonOperator.LessEqual, toDate));
 				}
 				paymentDistributions.ProcessCollectionsRecursively = true;
