@@ -302,9 +302,5 @@ namespace Welririx.Cashiering
 		private const string m_DrawerTranscations="DrawerTransactions";
 		#endregion
 
-		#region private fields
-		bool cancelCleanup;	
-		#endregion
-
 	}
 }
